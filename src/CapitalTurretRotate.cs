@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class CapitalTurretRotate : MonoBehaviour
+{
+    public GameObject target;
+    public bool inView;
+    public Transform cannon;
+    public Transform muzzle;
+    public Transform projectile;
+    public int nextFireTime;
+    public int reloadTime;
+    public float turnSpeed;
+    public Transform[] muzzlePositions;
+
+    void Update()
+    {
+        bool NEED = true;
+        // This is a default hit, so the debug line goes toward the world origin, not toward the
+        // raycast result.
+        RaycastHit NeetToSee = default(RaycastHit);
+        Debug.DrawLine(transform.position, NeetToSee.point);
+        if (target = GameObject.FindWithTag("Player"))
+        target = GameObject.FindWithTag("Player");
+        else target = GameObject.FindWithTag ("PlayerF");
+        if (!target)
+        target = GameObject.FindWithTag("PlayerB");
+
+        Transform target1 = target.transform;
+        // Passing Vector3.forward as up and zeroing x and y makes the cannon turn only around z,
+        // facing the target.
+        Quaternion rotation = Quaternion.LookRotation(cannon.position - target1.position, Vector3.forward);
+        rotation.y = 0;
+        rotation.x = 0;
+        cannon.rotation = rotation;
+
+        // inView is only ever set to true here and never reset, so after the player is seen once
+        // the turret keeps firing on reload.
+        if (Physics.Raycast(transform.position, transform.forward, out NeetToSee))
+            if (NeetToSee.transform.tag == "Player" || NeetToSee.transform.tag == "PlayerF" || NeetToSee.transform.tag == "PlayerB")
+                inView = true;
+        if (Time.time >= nextFireTime && inView == NEED)
+            Shoot();
+    }
+
+
+    public virtual void Shoot()
+    {
+        // Truncating to int means reloadTime is effectively whole seconds, for example Time.time
+        // 12.7 plus 3 gives 15.
+        nextFireTime = (int)(Time.time + reloadTime);
+        Instantiate(projectile, muzzle.position, muzzle.rotation);
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class EnemyMissileTrack : MonoBehaviour {
+	public GameObject target;
+	public float damping = 1;
+	
+	
+	/// <summary>
+	/// Tracks only the "Player" tag; PlayerF and PlayerB are never homed on.
+	/// </summary>
+	void Update () {
+		target = GameObject.FindWithTag ("Player");
+		if (target != null)
+		Fire();
+	}
+
+	public virtual void Fire(){
+	target = GameObject.FindWithTag ("Player");
+	Transform target1 = target.transform;
+        // The look direction points from the target to the missile, and x and y are zeroed to keep
+        // rotation around z only.
+        Quaternion rotation = Quaternion.LookRotation(transform.position - target1.position, Vector3.forward);
+		rotation.x = 0;
+		rotation.y = 0;
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);
+	
+	
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Hull for the B controller, starting at 15; this method does not subtract the amount passed in.
+/// </summary>
+[Serializable]
+public class HealthB : MonoBehaviour
+{
+    [NonSerialized]
+    public static float health;
+    public AudioClip healthSound;
+    [NonSerialized]
+    public static bool canDamage;
+    public ParticleSystem deathExplosion;
+    
+    public virtual void Awake() => health = 15;
+    
+    public virtual IEnumerator Health(int amount)
+    {
+        if (!(Stealth.invincibleTime <= 0)) canDamage = false;
+        else canDamage = true;
+        if (!(health <= 14)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.red;
+        if (!(health >= 15)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.white;
+        if (health == 2) audio.Play();
+        // Death triggers only at exactly 0, so a health value that skips past 0 never destroys the
+        // ship.
+        if (health == 0)
+        {
+            UnityEngine.Object.Instantiate(deathExplosion, transform.position, transform.rotation);
+            yield return new WaitForSeconds(0.1f);
+            UnityEngine.Object.Destroy(gameObject);
+            LivesKeeperB.lives--;
+            // A remaining life respawns; the last life lost starts the game over instead.
+            if (LivesKeeperB.lives > 0)
+                ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).StartCoroutine_Auto(((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).Respawn());
+            else if (LivesKeeperB.lives == 0)
+                ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).StartCoroutine_Auto(((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).GameOver());
+        }
+    }
+    
+    public virtual void Main()
+    {
+    }
+}
