@@ -101,7 +101,7 @@ public class CapitalEnemyCollision : MonoBehaviour {
         // This ship is not destroyed, so it can hit again.
         if (col.gameObject.tag == "Player"){
         	Instantiate(Explosion, transform.position, transform.rotation);
-			GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(30));
+			GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(30));
 		}	
 	        
 	    if (col.gameObject.tag == "PlayerF"){

@@ -28,7 +28,7 @@ public class EnemyMissileMove : MonoBehaviour {
     	bool NEEDED = true;
 		// A hit counts if any player variant can currently be damaged, not only the one that was
 		// struck.
-		if (HealthF.canDamage == NEEDED || HealthB.canDamage == NEEDED || Health.canDamage == NEEDED)
+		if (HealthF.canDamage == NEEDED || HealthB.canDamage == NEEDED || HealthC.canDamage == NEEDED)
 		{
 			if (col.gameObject.tag == "Player"){
        		Instantiate(MissileExplosion, transform.position, transform.rotation);
@@ -37,7 +37,7 @@ public class EnemyMissileMove : MonoBehaviour {
 			EnemyShoot.onScreenMissiles--;
 		// Each player hit deals 2 damage. The missile is removed and the on-screen count drops so
 		// EnemyShoot can fire again.
-		GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(2));
+		GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(2));
         	}
         	if (col.gameObject.tag == "PlayerF"){
        		Instantiate(MissileExplosion, transform.position, transform.rotation);

@@ -90,7 +90,7 @@ public class LivesKeeper : MonoBehaviour
         Heyzap.start(Heyzap.FLAG_NO_OPTIONS);
     }
 	
-	 void RespawnCheck() {
+	 public void RespawnCheck() {
 	var respawnTrue = true;
 	if (respawn == respawnTrue)
 		StartCoroutine(Respawn());
@@ -145,7 +145,7 @@ public class LivesKeeper : MonoBehaviour
 		respawn = false;
 		yield return new WaitForSeconds(5);
 		Stealth.stealthOn = 0;
-		ah.canDamage = true;
+		HealthC.canDamage = true;
 		
 		// Speed only drops when both axes are above 1, so it never falls below 1 here.
 		if (ShipControls.HSpeed > 1 && ShipControls.VSpeed > 1)
@@ -209,7 +209,7 @@ public class LivesKeeper : MonoBehaviour
 		// The bars assume a maximum of 20 shield and 10 hull; a full bar marks that upgrade as red
 		// (maxed).
 		shieldStrength.sliderValue = ShieldHealth.shield / 20f;
-		hullStrength.sliderValue = ah.health / 10f;
+		hullStrength.sliderValue = HealthC.health / 10f;
 		
 		if (shieldStrength.sliderValue == 1)
 		shield.color = Color.red;
@@ -448,13 +448,13 @@ public class LivesKeeper : MonoBehaviour
         
         if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
 	        {
-	        ah.health += 1;
+	        HealthC.health += 1;
 	        powerUp = 0;
 			hull.color = Color.white;
 			audio.PlayOneShot(hullSound, 1);
 	        }
 	        // Hull above 9 means it is at 10, the bar's full value.
-	        if (ah.health > 9)
+	        if (HealthC.health > 9)
         	{
         	powerUp++;
         	hull.color = Color.red;

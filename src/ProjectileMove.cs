@@ -60,9 +60,9 @@ public class ProjectileMove : MonoBehaviour
 			}
 			if(hit.collider.tag == "Player")
 			{
-				// Health runs as a coroutine started on the PlayerHealth component itself, so it
+				// Health runs as a coroutine started on the HealthC component itself, so it
 				// stops if that object is disabled or destroyed.
-				GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().Health(1));
+				GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 				Destroy(gameObject);
 			}
 			if(hit.collider.tag == "PlayerF")
@@ -76,7 +76,7 @@ public class ProjectileMove : MonoBehaviour
 				Destroy(gameObject);
 			}
 		}
-		if(PlayerHealth.canDamage == shieldtrue && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
+		if(HealthC.canDamage == shieldtrue && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
 		{
 			if(hit.collider.tag == "Shield")
 			{
@@ -95,7 +95,7 @@ public class ProjectileMove : MonoBehaviour
 			}
 			if(hit.collider.tag == "Player")
 			{
-				GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().Health(1));
+				GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 				Destroy(gameObject);
 			}
 			if(hit.collider.tag == "PlayerF")
@@ -129,7 +129,7 @@ public class ProjectileMove : MonoBehaviour
 			}
 			if(hit.collider.tag == "Player")
 			{
-				GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<PlayerHealth>().Health(1));
+				GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 				Destroy(gameObject);
 			}
 			if(hit.collider.tag == "PlayerF")

@@ -68,7 +68,7 @@ using UnityEngine;
     	    	{
 			        // Health(1) is a coroutine, so it is started on the player's own component and
 			        // runs under that object's lifetime.
-			        GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(1));
+			        GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 			        UnityEngine.Object.Destroy(Bolt);
 			    }
 			
@@ -85,7 +85,7 @@ using UnityEngine;
 			    }
 			}
 			
-			if (Health.canDamage == true)
+			if (HealthC.canDamage == true)
         	{
             	if (col.gameObject.tag == "Shield")
             	{
@@ -107,7 +107,7 @@ using UnityEngine;
 			
 			    if (col.gameObject.tag == "Player")
     	    	{
-			        GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(1));
+			        GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 			        UnityEngine.Object.Destroy(Bolt);
 			    }
 			
@@ -146,7 +146,7 @@ using UnityEngine;
 			
 			    if (col.gameObject.tag == "Player")
     	    	{
-			        GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(1));
+			        GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(1));
 			        UnityEngine.Object.Destroy(Bolt);
 			    }
 			

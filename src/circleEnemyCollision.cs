@@ -144,7 +144,7 @@ using UnityEngine;
 			                     transform.position, 
 			                     transform.rotation);
 			                     
-			     GameObject.FindWithTag("Player").GetComponent<Health>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<Health>().Health(30));
+			     GameObject.FindWithTag("Player").GetComponent<HealthC>().StartCoroutine(GameObject.FindWithTag("Player").GetComponent<HealthC>().Health(30));
 				 UnityEngine.Object.Destroy(Holder);
 			}
 			

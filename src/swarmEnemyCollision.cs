@@ -119,7 +119,7 @@ public class swarmEnemyCollision : MonoBehaviour
 		{
 			Instantiate(Explosion, transform.position, transform.rotation);
 			// Finds the first Player-tagged object, not necessarily col; ramming scores nothing.
-			Health playerHealth = GameObject.FindWithTag("Player").GetComponent<Health>();
+			HealthC playerHealth = GameObject.FindWithTag("Player").GetComponent<HealthC>();
 			playerHealth.StartCoroutine(playerHealth.Health(30));
 			Destroy (Holder);
 		}
