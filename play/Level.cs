@@ -72,7 +72,7 @@ public class Level
 
 		GameObject spawner = Make("EnemySpawner", new Vector3(9, 0, 0));
 		spawner.AddComponent<AudioSource>();
-		Transform waveSpawn = Make("WaveSpawn", new Vector3(9, 1, 0), spawner.transform).transform;
+		Transform waveSpawn = Make("WaveSpawn", new Vector3(0, 1, 0), spawner.transform).transform;
 		if (Kind == 'C')
 		{
 			CreateEnemy create = spawner.AddComponent<CreateEnemy>();
@@ -86,7 +86,7 @@ public class Level
 		{
 			CreateEnemy1 create = spawner.AddComponent<CreateEnemy1>();
 			create.spawners = new[] { waveSpawn, circleSpawner };
-			create.dropspawners = new[] { -3f, 0f, 3f }.Select(x => Make("DropSpawn", new Vector3(x, 8, 0), spawner.transform).transform).ToArray();
+			create.dropspawners = new[] { -3f, 0f, 3f }.Select(x => Make("DropSpawn", new Vector3(x - 9, 8, 0), spawner.transform).transform).ToArray();
 			create.asteroid = asteroids;
 			create.circleShip = circleSpawner;
 			create.swarmShip = swarm;

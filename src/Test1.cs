@@ -8,7 +8,7 @@ public class Test1 : MonoBehaviour
 {
 	public static bool fireButton;
 
-	void Start ()
+	void Awake ()
 	{
 		EasyButton button = GetComponent<EasyButton>();
 		button.On_ButtonDown += On_ButtonDown;
