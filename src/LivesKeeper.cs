@@ -28,7 +28,7 @@ public class LivesKeeper : MonoBehaviour
     private float lowPassFilterFactor;
     private Vector3 lowPassValue = Vector3.zero;
     [System.NonSerialized]
-    public static int lives;
+    public static int lives = 4;
     [System.NonSerialized]
     public static int score;
     [System.NonSerialized]
@@ -514,10 +514,11 @@ public class LivesKeeper : MonoBehaviour
 	        stealth.color = Color.white;
 	        }
 	     }
+	    Quit();
     }
 	
 	 void Quit() {
-    if (Input.GetKey("Escape"))
+    if (Input.GetKey("escape"))
     Application.Quit();
     }
 	

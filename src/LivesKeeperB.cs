@@ -631,6 +631,7 @@ public class LivesKeeperB : MonoBehaviour
 		}
 
 		#endregion
+		Quit();
 	}
 	
 	// quits the app on escape key

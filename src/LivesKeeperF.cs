@@ -11,7 +11,7 @@ using Boo.Lang.Runtime;
 public class LivesKeeperF : MonoBehaviour
 {
     [NonSerialized]
-    public static int lives;
+    public static int lives = 4;
     [NonSerialized]
     public static int score;
     [NonSerialized]
@@ -495,11 +495,12 @@ public class LivesKeeperF : MonoBehaviour
                     stealth.color = Color.white;
             }
         }
+        Quit();
     }
     
     public virtual void Quit()
     {
-        if (Input.GetKey("Escape"))
+        if (Input.GetKey("escape"))
             Application.Quit();
     }
     

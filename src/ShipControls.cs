@@ -40,18 +40,18 @@ public class ShipControls : MonoBehaviour {
 		VSpeed = Mathf.Clamp (VSpeed, 2, 5);
 		
 		// Because of the clamp above, a value of 6 can never occur here, so this colour never
-		// changes.
-		if (HSpeed == 6 && VSpeed == 6)
+		// changes. Each colouring runs only where its controller is in the level.
+		if (HSpeed == 6 && VSpeed == 6 && GameObject.FindWithTag ("GameControllerF"))
 		{
 			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).speed.color = Color.red;
 		}
 		
-		if (HSpeed == 4 && VSpeed == 4)
+		if (HSpeed == 4 && VSpeed == 4 && GameObject.FindWithTag ("GameControllerC"))
 		{
-			((LivesKeeper)GameObject.FindWithTag ("GameController").GetComponent (typeof (LivesKeeper))).speed.color = Color.red;
+			((LivesKeeper)GameObject.FindWithTag ("GameControllerC").GetComponent (typeof (LivesKeeper))).speed.color = Color.red;
 		}
 		
-		if (HSpeed == 2 && VSpeed == 2)
+		if (HSpeed == 2 && VSpeed == 2 && GameObject.FindWithTag ("GameControllerB"))
 		{
 			((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).speed.color = Color.red;
 		}
