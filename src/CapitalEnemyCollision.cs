@@ -26,8 +26,7 @@ public class CapitalEnemyCollision : MonoBehaviour {
                 Destroy(col.gameObject);
                 Drop();
                 Destroy(gameObject);
-                // Laser and turret-bolt kills add points to all three score keepers, while the
-                // other weapons add only to LivesKeeper.
+                // Every kill adds points to all three score keepers.
                 LivesKeeper.score += points;
                 LivesKeeperF.score += points;
                 LivesKeeperB.score += points;
@@ -43,6 +42,8 @@ public class CapitalEnemyCollision : MonoBehaviour {
                 Drop();
                 Destroy(gameObject);
                 LivesKeeper.score += points;
+                LivesKeeperF.score += points;
+                LivesKeeperB.score += points;
             }
         }
         if (col.gameObject.tag == "Magma") {
@@ -55,6 +56,8 @@ public class CapitalEnemyCollision : MonoBehaviour {
                 Drop();
                 Destroy(gameObject);
                 LivesKeeper.score += points;
+                LivesKeeperF.score += points;
+                LivesKeeperB.score += points;
             }
         }
 		if (col.gameObject.tag == "LaserStream") {
@@ -67,6 +70,8 @@ public class CapitalEnemyCollision : MonoBehaviour {
                 Drop();
                 Destroy(gameObject);
                 LivesKeeper.score += points;
+                LivesKeeperF.score += points;
+                LivesKeeperB.score += points;
             }
         }
 		if (col.gameObject.tag == "Missile") {
@@ -80,6 +85,8 @@ public class CapitalEnemyCollision : MonoBehaviour {
                 Drop();
                 Destroy(gameObject);
                 LivesKeeper.score += points;
+                LivesKeeperF.score += points;
+                LivesKeeperB.score += points;
             }
         }
 		if (col.gameObject.tag == "TurretBolt") {

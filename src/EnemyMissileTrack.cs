@@ -6,16 +6,16 @@ public class EnemyMissileTrack : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Tracks only the "Player" tag; PlayerF and PlayerB are never homed on.
+	/// Homes on the first player ship found in the order Player, PlayerF, PlayerB.
 	/// </summary>
 	void Update () {
-		target = GameObject.FindWithTag ("Player");
+		target = GameObject.FindWithTag("Player") ?? GameObject.FindWithTag("PlayerF") ?? GameObject.FindWithTag("PlayerB");
 		if (target != null)
 		Fire();
 	}
 
 	public virtual void Fire(){
-	target = GameObject.FindWithTag ("Player");
+	target = GameObject.FindWithTag("Player") ?? GameObject.FindWithTag("PlayerF") ?? GameObject.FindWithTag("PlayerB");
 	Transform target1 = target.transform;
         // The look direction points from the target to the missile, and x and y are zeroed to keep
         // rotation around z only.

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Hull for the B controller, starting at 15; this method does not subtract the amount passed in.
+/// Hull for the B controller, starting at 15.
 /// </summary>
 [Serializable]
 public class HealthB : MonoBehaviour
@@ -15,18 +15,24 @@ public class HealthB : MonoBehaviour
     public static bool canDamage;
     public ParticleSystem deathExplosion;
     
-    public virtual void Awake() => health = 15;
+    public virtual void Awake()
+    {
+        health = 15;
+        canDamage = true;
+    }
     
     public virtual IEnumerator Health(int amount)
     {
         if (!(Stealth.invincibleTime <= 0)) canDamage = false;
-        else canDamage = true;
+        else
+        {
+            canDamage = true;
+            health -= amount;
+        }
         if (!(health <= 14)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.red;
         if (!(health >= 15)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.white;
         if (health == 2) audio.Play();
-        // Death triggers only at exactly 0, so a health value that skips past 0 never destroys the
-        // ship.
-        if (health == 0)
+        if (health <= 0)
         {
             UnityEngine.Object.Instantiate(deathExplosion, transform.position, transform.rotation);
             yield return new WaitForSeconds(0.1f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts at 30 hits, but the red and white thresholds stay at 20.
+/// Shield with 30 hits. Red above 29 means full.
 /// </summary>
 public class ShieldHealthB : MonoBehaviour {
 	
@@ -27,12 +27,12 @@ public class ShieldHealthB : MonoBehaviour {
 		Instantiate (shieldLost, transform.position, transform.rotation);
 		Destroy (EnergyShield);
 		}
-		if (shield > 19)
+		if (shield > 29)
 			{
 				((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).shield.color = Color.red;
 			}
 			
-		if (shield < 20)
+		if (shield < 30)
 			{
 				((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).shield.color = Color.white;
 			}

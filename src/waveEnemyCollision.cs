@@ -28,8 +28,7 @@ public class waveEnemyCollision : MonoBehaviour
 				// Deferred destroy: the score lines below still run this frame.
 				Destroy(gameObject);
 			
-				// Laser and TurretBolt kills score on all three keepers; other weapons only on
-				// LivesKeeper.
+				// Every kill scores on all three keepers.
 				LivesKeeper.score += points;
 				LivesKeeperF.score += points;
 				LivesKeeperB.score += points;
@@ -47,6 +46,8 @@ public class waveEnemyCollision : MonoBehaviour
 				Destroy(gameObject);
 			
 				LivesKeeper.score += points;
+				LivesKeeperF.score += points;
+				LivesKeeperB.score += points;
 			}
 		}
 		
@@ -61,6 +62,8 @@ public class waveEnemyCollision : MonoBehaviour
 				Destroy(gameObject);
 			
 				LivesKeeper.score += points;
+				LivesKeeperF.score += points;
+				LivesKeeperB.score += points;
 			}
 		}
 		
@@ -75,6 +78,8 @@ public class waveEnemyCollision : MonoBehaviour
 				Destroy(gameObject);
 			
 				LivesKeeper.score += points;
+				LivesKeeperF.score += points;
+				LivesKeeperB.score += points;
 			}
 		}
 		
@@ -89,7 +94,9 @@ public class waveEnemyCollision : MonoBehaviour
 				Drop();
 				Destroy(gameObject);
 				
-				LivesKeeper.score += points;		
+				LivesKeeper.score += points;
+				LivesKeeperF.score += points;
+				LivesKeeperB.score += points;
 			}
 		}
 		
