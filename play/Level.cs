@@ -184,8 +184,8 @@ public class Level
 		GameObject g = Make(name, Vector3.zero, tag: tag);
 		LaserBoltMove move = tag == "Laser" ? g.AddComponent<LaserBoltMove>() : tag == "Plasma" ? g.AddComponent<PlasmaMove>()
 			: tag == "Magma" ? g.AddComponent<MagmaMove>() : tag == "LaserStream" ? g.AddComponent<LaserStreamMove>()
-			: tag == "TurretBolt" ? g.AddComponent<TurretBoltMove>() : null;
-		if (move != null) move.speed = speed;
+			: tag == "TurretBolt" ? g.AddComponent<TurretBoltMove>() : g.AddComponent<MissileMove>();
+		move.speed = speed;
 		Sphere(g, 0.2f);
 		return Prefab(g);
 	}

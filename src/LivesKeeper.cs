@@ -296,7 +296,6 @@ public class LivesKeeper : MonoBehaviour
         // the entry kept red.
         if (LaserBoltMove.damage == 5)
         	{
-        	powerUp++;
         	guns.color = Color.red;
         	}
 		else
@@ -340,8 +339,8 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(sideSound, 1);
 	        }
 	        
-	       	// The skip test here is the bolt-damage cap, not a turret count.
-	       	if (LaserBoltMove.damage == 5)
+	       	// Four turrets is the cap; the entry is marked red and skipped.
+	       	if (PlayerShoot.turretType == 4)
         	{
         	powerUp++;
         	turret.color = Color.red;

@@ -334,14 +334,12 @@ public class LivesKeeperF : MonoBehaviour
             missile.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
-                // This stage raises and checks PlayerShoot.missileType, while Respawn lowers
-                // PlayerShootF.missileType.
-                PlayerShoot.missileType++;
+                PlayerShootF.missileType++;
                 LivesKeeperF.powerUp = 0;
                 missile.color = Color.white;
                 audio.PlayOneShot(missileSound, 1);
             }
-            if (PlayerShoot.missileType == 2)
+            if (PlayerShootF.missileType == 2)
             {
                 LivesKeeperF.powerUp++;
                 missile.color = Color.red;
@@ -349,7 +347,7 @@ public class LivesKeeperF : MonoBehaviour
         }
         if (LivesKeeperF.powerUp == 6)
         {
-            if (PlayerShoot.missileType == 2)
+            if (PlayerShootF.missileType == 2)
                 missile.color = Color.red;
             else
                 missile.color = Color.white;
