@@ -9,7 +9,6 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Level level;
 		try

@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly Dictionary<Object, float> pendingDestroys = new Dictionary<Object, float>(ReferenceEqualityComparer.Instance);
-		static readonly Dictionary<long, bool> contacts = new Dictionary<long, bool>();
+		static readonly HashSet<long> contacts = new HashSet<long>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static bool loading, unloadScene;
 
@@ -196,10 +196,7 @@ namespace UnityEngine
 		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-			{
-				if (!Alive(c.owner)) coroutines.Remove(c);
-				else if (Frame >= c.resumeFrame && Time.time >= c.resumeAt - Epsilon && !Advance(c)) coroutines.Remove(c);
-			}
+				if (Alive(c.owner) && Frame >= c.resumeFrame && Time.time >= c.resumeAt - Epsilon && !Advance(c)) coroutines.Remove(c);
 			coroutines.RemoveAll(c => !Alive(c.owner));
 		}
 
@@ -347,7 +344,7 @@ namespace UnityEngine
 		static void RunPhysics()
 		{
 			SphereCollider[] all = LiveColliders().ToArray();
-			var now = new Dictionary<long, bool>();
+			var now = new HashSet<long>();
 			var pairs = new List<(SphereCollider, SphereCollider, bool)>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
@@ -356,12 +353,12 @@ namespace UnityEngine
 					if (Root(a.transform) == Root(b.transform)) continue;
 					if (Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius) continue;
 					long key = Key(a, b);
-					now[key] = true;
-					pairs.Add((a, b, contacts.ContainsKey(key)));
+					now.Add(key);
+					pairs.Add((a, b, contacts.Contains(key)));
 				}
-			var ended = contacts.Keys.Where(k => !now.ContainsKey(k)).ToList();
+			var ended = contacts.Where(k => !now.Contains(k)).ToList();
 			contacts.Clear();
-			foreach (KeyValuePair<long, bool> pair in now) contacts[pair.Key] = true;
+			contacts.UnionWith(now);
 			foreach ((SphereCollider a, SphereCollider b, bool stay) in pairs)
 			{
 				bool trigger = a.isTrigger || b.isTrigger;
