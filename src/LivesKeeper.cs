@@ -61,9 +61,9 @@ public class LivesKeeper : MonoBehaviour
 	
 	public LivesKeeper()
 	{
-		// The factor is fixed here from the field initialisers, before the Inspector applies
-		// serialized values, so edits to the two fields in the Inspector do not change it; with
-		// the defaults it is (1/60)/1 ≈ 0.0167 of the way toward each new sample per frame.
+		// The factor is set here from the field initialisers, before the Inspector applies
+		// serialized values, and again in Start from the Inspector's values; with the defaults it
+		// is (1/60)/1 ≈ 0.0167 of the way toward each new sample per frame.
 		lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 	}
 	
@@ -84,6 +84,7 @@ public class LivesKeeper : MonoBehaviour
         // Squared once so Update can compare against sqrMagnitude without a square root; calling
         // Start again would square it a second time, e.g. 2 becomes 4 then 16.
         shakeDetectionThreshold *= shakeDetectionThreshold;
+        lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
         // Seeds the filter with the current tilt so the first frames do not register the whole
         // resting gravity vector as a shake.
         lowPassValue = Input.acceleration;
@@ -244,7 +245,7 @@ public class LivesKeeper : MonoBehaviour
 	        }
 	        
         	// Speed 4 on both axes is the cap; the entry is marked red and skipped.
-        	if (ShipControls.HSpeed == 4 && ShipControls.VSpeed == 4)
+        	else if (ShipControls.HSpeed == 4 && ShipControls.VSpeed == 4)
         	{
         	powerUp++;
         	speed.color = Color.red;
@@ -282,7 +283,7 @@ public class LivesKeeper : MonoBehaviour
 	        }
         
  			// Bolt damage 5 is treated as the gun cap.
- 			if (LaserBoltMove.damage == 5)
+ 			else if (LaserBoltMove.damage == 5)
         	{
         	powerUp++;
         	guns.color = Color.red;
@@ -313,7 +314,7 @@ public class LivesKeeper : MonoBehaviour
 	        }
 	        
 	        // Shield above 19 means it is at 20, which is also the bar's full value.
-	        if (ShieldHealth.shield > 19)
+	        else if (ShieldHealth.shield > 19)
         	{
         	powerUp++;
         	shield.color = Color.red;
@@ -340,7 +341,7 @@ public class LivesKeeper : MonoBehaviour
 	        }
 	        
 	       	// Four turrets is the cap; the entry is marked red and skipped.
-	       	if (PlayerShoot.turretType == 4)
+	       	else if (PlayerShoot.turretType == 4)
         	{
         	powerUp++;
         	turret.color = Color.red;
@@ -363,7 +364,7 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(missileSound, 1);
 	        }
 	        
-	        if (PlayerShoot.missileType == 4)
+	        else if (PlayerShoot.missileType == 4)
         	{
         	powerUp++;
         	missile.color = Color.red;
@@ -398,7 +399,7 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(plasmaSound, 1);
 	        }
 	        
-	        if (PlasmaMove.damage == 10)
+	        else if (PlasmaMove.damage == 10)
         	{
         	powerUp++;
         	plasma.color = Color.red;
@@ -430,7 +431,7 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(magmaSound, 1);
 	        }
 	        
-	        if (MagmaMove.damage == 12)
+	        else if (MagmaMove.damage == 12)
         	{
         	powerUp++;
         	magma.color = Color.red;
@@ -453,7 +454,7 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(hullSound, 1);
 	        }
 	        // Hull above 9 means it is at 10, the bar's full value.
-	        if (HealthC.health > 9)
+	        else if (HealthC.health > 9)
         	{
         	powerUp++;
         	hull.color = Color.red;
@@ -487,7 +488,7 @@ public class LivesKeeper : MonoBehaviour
 			audio.PlayOneShot(laserSound, 1);
 	        }
 	        
-	        if (LaserStreamMove.damage == 14)
+	        else if (LaserStreamMove.damage == 14)
         	{
         	powerUp++;
         	laser.color = Color.red;

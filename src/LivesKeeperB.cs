@@ -100,8 +100,9 @@ public class LivesKeeperB : MonoBehaviour
 
 	public LivesKeeperB()
 	{
-		// Computed from the field initialisers. With the defaults, (1/60) / 1 gives about 0.0167,
-		// so the smoothed reading moves about 1.7% toward each new sample.
+		// Computed from the field initialisers, and again in Start from the Inspector's values.
+		// With the defaults, (1/60) / 1 gives about 0.0167, so the smoothed reading moves about 1.7%
+		// toward each new sample.
 		lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 	}
 
@@ -123,6 +124,7 @@ public class LivesKeeperB : MonoBehaviour
 		// Squared once so it can be compared with sqrMagnitude without a square root. A threshold
 		// of 2 becomes 4. Because Start runs once, the value is squared only once.
 		shakeDetectionThreshold *= shakeDetectionThreshold;
+		lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 		// Seeds the filter with the current reading so the first frames don't see a jump from zero
 		// and count it as a shake.
 		lowPassValue = Input.acceleration;
@@ -305,7 +307,7 @@ public class LivesKeeperB : MonoBehaviour
 
 			// At speed 2 on both axes the slot is skipped, and its label stays red to show the
 			// maximum.
-			if (ShipControls.HSpeed == 2 && ShipControls.VSpeed == 2)
+			else if (ShipControls.HSpeed == 2 && ShipControls.VSpeed == 2)
 			{
 				powerUp++;
 				speed.color = Color.red;
@@ -351,7 +353,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(gunsSound, 1F);
 			}
 
-			if (LaserBoltMove.damage == 10)
+			else if (LaserBoltMove.damage == 10)
 			{
 				powerUp++;
 				guns.color = Color.red;
@@ -379,7 +381,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(shieldSound, 1F);
 			}
 
-			if (ShieldHealthB.shield == 30)
+			else if (ShieldHealthB.shield == 30)
 			{
 				powerUp++;
 				shield.color = Color.red;
@@ -406,7 +408,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(sideSound, 1F);
 			}
 
-			if (LaserBoltMove.damage == 10)
+			else if (LaserBoltMove.damage == 10)
 			{
 				powerUp++;
 				side.color = Color.red;
@@ -433,7 +435,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(missileSound, 1F);
 			}
 
-			if (PlayerShoot.missileType == 8)
+			else if (PlayerShoot.missileType == 8)
 			{
 				powerUp++;
 				missile.color = Color.red;
@@ -478,7 +480,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(plasmaSound, 1F);
 			}
 
-			if (PlasmaMove.damage == 15)
+			else if (PlasmaMove.damage == 15)
 			{
 				powerUp++;
 				plasma.color = Color.red;
@@ -523,7 +525,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(magmaSound, 1F);
 			}
 
-			if (MagmaMove.damage == 18)
+			else if (MagmaMove.damage == 18)
 			{
 				powerUp++;
 				magma.color = Color.red;
@@ -551,7 +553,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(hullSound, 1F);
 			}
 
-			if (HealthB.health == 15)
+			else if (HealthB.health == 15)
 			{
 				powerUp++;
 				hull.color = Color.red;
@@ -595,7 +597,7 @@ public class LivesKeeperB : MonoBehaviour
 				audio.PlayOneShot(laserSound, 1F);
 			}
 
-			if (LaserStreamMove.damage == 20)
+			else if (LaserStreamMove.damage == 20)
 			{
 				powerUp++;
 				laser.color = Color.red;

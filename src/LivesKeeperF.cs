@@ -64,7 +64,8 @@ public class LivesKeeperF : MonoBehaviour
 
     /// <summary>
     /// The filter factor is computed from the field initialisers here, before any Inspector edits
-    /// are applied; with the defaults it is (1/60)/1 ≈ 0.0167.
+    /// are applied, and again in Start from the edited values; with the defaults it is
+    /// (1/60)/1 ≈ 0.0167.
     /// </summary>
     public LivesKeeperF()
     {
@@ -96,6 +97,7 @@ public class LivesKeeperF : MonoBehaviour
         // Squared once here because Update compares against sqrMagnitude; running Start twice
         // would square it again.
         shakeDetectionThreshold *= shakeDetectionThreshold;
+        lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
         // Seeding the filter with the current reading avoids a false shake on the first frames.
         lowPassValue = Input.acceleration;
         Heyzap.start(Heyzap.FLAG_NO_OPTIONS);
@@ -236,7 +238,7 @@ public class LivesKeeperF : MonoBehaviour
             }
             // At speed 6 on both axes this stage is maxed, so the bar advances past it to the next
             // stage.
-            if ((ShipControls.HSpeed == 6) && (ShipControls.VSpeed == 6))
+            else if ((ShipControls.HSpeed == 6) && (ShipControls.VSpeed == 6))
             {
                 LivesKeeperF.powerUp++;
                 speed.color = Color.red;
@@ -272,7 +274,7 @@ public class LivesKeeperF : MonoBehaviour
                 audio.PlayOneShot(gunsSound, 1);
             }
             // Bolt damage 3 is the gun cap that skips this stage.
-            if (LaserBoltMove.damage == 3)
+            else if (LaserBoltMove.damage == 3)
             {
                 LivesKeeperF.powerUp++;
                 guns.color = Color.red;
@@ -295,7 +297,7 @@ public class LivesKeeperF : MonoBehaviour
                 audio.PlayOneShot(shieldSound, 1);
             }
             // Shield above 9, a full 10/10 bar, skips this stage.
-            if (ShieldHealthF.shield > 9)
+            else if (ShieldHealthF.shield > 9)
             {
                 LivesKeeperF.powerUp++;
                 shield.color = Color.red;
@@ -317,7 +319,7 @@ public class LivesKeeperF : MonoBehaviour
                 turret.color = Color.white;
                 audio.PlayOneShot(sideSound, 1);
             }
-            if (PlayerShootF.turretType == 1)
+            else if (PlayerShootF.turretType == 1)
             {
                 LivesKeeperF.powerUp++;
                 turret.color = Color.red;
@@ -339,7 +341,7 @@ public class LivesKeeperF : MonoBehaviour
                 missile.color = Color.white;
                 audio.PlayOneShot(missileSound, 1);
             }
-            if (PlayerShootF.missileType == 2)
+            else if (PlayerShootF.missileType == 2)
             {
                 LivesKeeperF.powerUp++;
                 missile.color = Color.red;
@@ -375,7 +377,7 @@ public class LivesKeeperF : MonoBehaviour
             }
             // Plasma is capped at damage 6, magma at 8 and laser at 10; reaching the cap marks the
             // label red and advances.
-            if (PlasmaMove.damage == 6)
+            else if (PlasmaMove.damage == 6)
             {
                 LivesKeeperF.powerUp++;
                 plasma.color = Color.red;
@@ -408,7 +410,7 @@ public class LivesKeeperF : MonoBehaviour
                 laser.color = Color.white;
                 audio.PlayOneShot(magmaSound, 1);
             }
-            if (MagmaMove.damage == 8)
+            else if (MagmaMove.damage == 8)
             {
                 LivesKeeperF.powerUp++;
                 magma.color = Color.red;
@@ -431,7 +433,7 @@ public class LivesKeeperF : MonoBehaviour
                 audio.PlayOneShot(hullSound, 1);
             }
             // Hull above 4, a full 5/5 bar, skips this stage.
-            if (HealthF.health > 4)
+            else if (HealthF.health > 4)
             {
                 LivesKeeperF.powerUp++;
                 hull.color = Color.red;
@@ -464,7 +466,7 @@ public class LivesKeeperF : MonoBehaviour
                 laser.color = Color.white;
                 audio.PlayOneShot(laserSound, 1);
             }
-            if (LaserStreamMove.damage == 10)
+            else if (LaserStreamMove.damage == 10)
             {
                 LivesKeeperF.powerUp++;
                 laser.color = Color.red;

@@ -25,10 +25,26 @@ public class WeaponAndPowerUpTests
 		level.Run(EngineLoop.Step);
 		Input.acceleration = Vector3.zero;
 		Assert.Equal(4, ShipControls.HSpeed);
-		// Speed 4 is the C cap: the stage is marked red and the offer moves on to the guns.
+		// Reaching the cap offers nothing more; at the next pickup the maxed stage is red and skipped.
+		level.Run(0.1f);
+		Assert.Equal(0, LivesKeeper.powerUp);
+		LivesKeeper.powerUp = 1;
 		level.Run(0.1f);
 		Assert.Equal(2, LivesKeeper.powerUp);
 		Assert.True(Level.IsRed(level.Labels["speed"]));
+	}
+
+	[Fact]
+	public void OnLevelBTakingTheUpgradeThatReachesItsCapOffersNoOtherStage()
+	{
+		Level level = Play.Start('B');
+		Scene.Ready(level);
+		LaserBoltMove.damage = 9;
+		LivesKeeperB.powerUp = 2;
+		Scene.Take(level);
+		Assert.Equal(10, LaserBoltMove.damage);
+		level.Run(0.1f);
+		Assert.Equal(0, LivesKeeperB.powerUp);
 	}
 
 	[Fact]
