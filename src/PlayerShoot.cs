@@ -45,6 +45,7 @@ public class PlayerShoot : MonoBehaviour {
 	public static int onScreenMissiles;
 	
 	private float lastShot;
+	private float lastGunShot;
 	
 	public static bool plasmaSelected;
 	public static bool magmaSelected;
@@ -62,12 +63,12 @@ public class PlayerShoot : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Each weapon compares against the single shared lastShot, so firing one weapon resets the
-	/// timing of the others.
+	/// The gun keeps its own lastGunShot, so it and a selected plasma, magma or laser (one at most,
+	/// sharing lastShot) each fire at their own frequency.
 	/// </summary>
 	public void Check()
 	{
-		if (Time.time > lastShot + fireFreq && gunSelected == true)
+		if (Time.time > lastGunShot + fireFreq && gunSelected == true)
 		{
 			Fire ();
 		}
@@ -145,7 +146,7 @@ public class PlayerShoot : MonoBehaviour {
 
 		public	void	Fire ()
 	{
-			lastShot = Time.time;
+			lastGunShot = Time.time;
 			
 			Instantiate (gun, muzzle.position, muzzle.rotation); 
 			Instantiate (gun, muzzleL.position, muzzleL.rotation); 

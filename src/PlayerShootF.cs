@@ -50,6 +50,7 @@ public class PlayerShootF : MonoBehaviour {
 	public static int onScreenMissiles;
 	
 	private float lastShot;
+	private float lastGunShot;
 	
 	public static bool plasmaSelected;
 	public static bool magmaSelected;
@@ -65,8 +66,9 @@ public class PlayerShootF : MonoBehaviour {
 	
 	public void Check()
 	{
-		// lastShot is shared by all weapons, so one weapon firing delays the others.
-		if (Time.time > lastShot + fireFreq && gunSelected == true)
+		// The gun has its own lastGunShot; plasma, magma and laser (one at most selected) share
+		// lastShot.
+		if (Time.time > lastGunShot + fireFreq && gunSelected == true)
 		{
 			Fire ();
 		}
@@ -128,7 +130,7 @@ public class PlayerShootF : MonoBehaviour {
 
 		public	void	Fire ()
 	{
-			lastShot = Time.time;
+			lastGunShot = Time.time;
 			
 			Instantiate (gun, muzzle.position, muzzle.rotation); 
 			Instantiate (gun, muzzleL.position, muzzleL.rotation); 

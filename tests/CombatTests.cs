@@ -216,6 +216,8 @@ public class LivesTests
 		LivesKeeper.powerUp = 1;
 		Scene.Take(level);
 		Assert.Equal(3, ShipControls.HSpeed);
+		LivesKeeper.powerUp = 9;
+		Scene.Take(level);
 		LivesKeeper.score = 1200;
 		for (int lives = 3; lives > 0; lives--)
 		{
@@ -229,6 +231,12 @@ public class LivesTests
 			level.Run(5.1f);
 			if (lives == 3) Assert.Equal(2, ShipControls.HSpeed);
 		}
+		// The laser stream was lost with the first ship: the gun fires, volley after volley.
+		level.FireButton.Press();
+		level.Run(0.5f);
+		level.FireButton.Release();
+		Assert.Equal(4, Scene.Clones("LaserBolt").Length);
+		Assert.Empty(Scene.Clones("LaserStream"));
 		Play.Spawn(level, "SwarmEnemy", -5, 0);
 		level.Run(0.2f);
 		Assert.Equal(0, LivesKeeper.lives);
