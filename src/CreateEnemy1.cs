@@ -53,6 +53,7 @@ public class CreateEnemy1 : MonoBehaviour {
 			if (waveTimer <= 0){
 				CancelInvoke("Wave");
 				CancelInvoke("WaveR");
+				CancelInvoke("Swarm");
 				waveTimer = 30;
 				selection = 0;
 			}
@@ -61,6 +62,7 @@ public class CreateEnemy1 : MonoBehaviour {
 			waveTimer -= Time.deltaTime;
 			if (waveTimer <= 0){
 				CancelInvoke("Circle");
+				CancelInvoke("SwarmR");
 				waveTimer = 30;
 				selection = 0;
 			}
@@ -108,7 +110,8 @@ public class CreateEnemy1 : MonoBehaviour {
 
 		}
 		// Selection numbers do not map to matching blocks: 6 runs Swarm but Update times it out in
-		// the Wave group, and 9 runs SwarmR but is timed by the Circle group.
+		// the Wave group, and 9 runs SwarmR but is timed by the Circle group; those groups cancel
+		// Swarm and SwarmR too.
 		if (selection == 1 || selection == 2 || selection == 3 || selection == 6) {
 			audio.Play();
 			InvokeRepeating ("Swarm", 0, 1.0f);
