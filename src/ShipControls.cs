@@ -35,12 +35,11 @@ public class ShipControls : MonoBehaviour {
 		transform.position = new Vector3 (Mathf.Clamp (transform.position.x, -6.4f, 6.7f), transform.position.y, transform.position.z);
 		transform.position = new Vector3 (transform.position.x, Mathf.Clamp (transform.position.y, -4.69f, 6.75f));
 		transform.position = new Vector3 (transform.position.x, transform.position.y, 0);
-		// The speed levels are clamped to the range 2 to 5.
-		HSpeed = Mathf.Clamp (HSpeed, 2, 5);
-		VSpeed = Mathf.Clamp (VSpeed, 2, 5);
+		// The speed levels are clamped to the range 2 to 6, the F controller's cap.
+		HSpeed = Mathf.Clamp (HSpeed, 2, 6);
+		VSpeed = Mathf.Clamp (VSpeed, 2, 6);
 		
-		// Because of the clamp above, a value of 6 can never occur here, so this colour never
-		// changes. Each colouring runs only where its controller is in the level.
+		// Each colouring runs only where its controller is in the level.
 		if (HSpeed == 6 && VSpeed == 6 && GameObject.FindWithTag ("GameControllerF"))
 		{
 			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).speed.color = Color.red;
