@@ -33,8 +33,8 @@ public class CapitalTurretRotate : MonoBehaviour
         rotation.x = 0;
         cannon.rotation = rotation;
 
-        // inView is only ever set to true here and never reset, so after the player is seen once
-        // the turret keeps firing on reload.
+        // inView holds only while the ray meets the player this frame.
+        inView = false;
         if (Physics.Raycast(transform.position, transform.forward, out NeetToSee))
             if (NeetToSee.transform.tag == "Player" || NeetToSee.transform.tag == "PlayerF" || NeetToSee.transform.tag == "PlayerB")
                 inView = true;
