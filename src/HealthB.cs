@@ -29,8 +29,8 @@ public class HealthB : MonoBehaviour
             canDamage = true;
             health -= amount;
         }
-        if (!(health <= 14)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.red;
-        if (!(health >= 15)) ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).hull.color = Color.white;
+        if (!(health <= 14)) GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().hull.color = Color.red;
+        if (!(health >= 15)) GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().hull.color = Color.white;
         if (health == 2) audio.Play();
         if (health <= 0)
         {
@@ -40,9 +40,9 @@ public class HealthB : MonoBehaviour
             LivesKeeperB.lives--;
             // A remaining life respawns; the last life lost starts the game over instead.
             if (LivesKeeperB.lives > 0)
-                ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).StartCoroutine_Auto(((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).Respawn());
+                GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().StartCoroutine_Auto(GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().Respawn());
             else if (LivesKeeperB.lives == 0)
-                ((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).StartCoroutine_Auto(((LivesKeeperB)GameObject.FindWithTag("GameControllerB").GetComponent(typeof(LivesKeeperB))).GameOver());
+                GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().StartCoroutine_Auto(GameObject.FindWithTag("GameControllerB").GetComponent<LivesKeeperB>().GameOver());
         }
     }
     

@@ -31,8 +31,8 @@ public class HealthC : MonoBehaviour
             HealthC.health -= amount;
         }
         // Above 9, meaning full at 10, the hull label is red; below 10 it is white.
-        if (!(HealthC.health <= 9)) ((LivesKeeper)GameObject.FindWithTag("GameControllerC").GetComponent(typeof(LivesKeeper))).hull.color = Color.red;
-        if (!(HealthC.health >= 10)) ((LivesKeeper)GameObject.FindWithTag("GameControllerC").GetComponent(typeof(LivesKeeper))).hull.color = Color.white;
+        if (!(HealthC.health <= 9)) GameObject.FindWithTag("GameControllerC").GetComponent<LivesKeeper>().hull.color = Color.red;
+        if (!(HealthC.health >= 10)) GameObject.FindWithTag("GameControllerC").GetComponent<LivesKeeper>().hull.color = Color.white;
         if (HealthC.health == 2) audio.Play();
         // Uses <= 0 so a hit that overshoots zero still destroys the ship.
         if (HealthC.health <= 0)
@@ -46,13 +46,13 @@ public class HealthC : MonoBehaviour
             {
                 LivesKeeper.respawn = true;
                 LivesKeeper.gameOver1 = false;
-                ((LivesKeeper)GameObject.FindWithTag("GameControllerC").GetComponent(typeof(LivesKeeper))).RespawnCheck();
+                GameObject.FindWithTag("GameControllerC").GetComponent<LivesKeeper>().RespawnCheck();
             }
             if(LivesKeeper.lives <=0)
             {
                 LivesKeeper.gameOver1 = true;
                 LivesKeeper.respawn = false;
-                ((LivesKeeper)GameObject.FindWithTag("GameControllerC").GetComponent(typeof(LivesKeeper))).RespawnCheck();
+                GameObject.FindWithTag("GameControllerC").GetComponent<LivesKeeper>().RespawnCheck();
             }
         }
     }

@@ -36,11 +36,11 @@ public class HealthF : MonoBehaviour {
 		// Both colour checks run in order, so the second wins whenever health is below 5.
 		if (health > 4)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).hull.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().hull.color = Color.red;
 		}
 		if (health < 5)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).hull.color = Color.white;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().hull.color = Color.white;
 		}
 		
 		// Plays only on landing exactly at 2, so a hit that skips past 2 stays silent.
@@ -61,13 +61,13 @@ public class HealthF : MonoBehaviour {
 			if (LivesKeeperF.lives > 0) {
 				LivesKeeperF.respawn = true;
 				LivesKeeperF.gameOver1 = false;
-				((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).RespawnCheck ();
+				GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().RespawnCheck ();
 			}
 			
 			if (LivesKeeperF.lives <= 0) {
 				LivesKeeperF.gameOver1 = true;
 				LivesKeeperF.respawn = false;
-				((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).RespawnCheck ();
+				GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().RespawnCheck ();
 			}
 		}
 	}

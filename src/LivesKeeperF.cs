@@ -115,7 +115,7 @@ public class LivesKeeperF : MonoBehaviour
         gameOver1 = false;
         // Score is cleared only after submission, so the posted value is the final one.
         LivesKeeperF.score = 0;
-        ((FadeInOut)GameObject.Find("Fader").GetComponent(typeof(FadeInOut))).fadeOut();
+        GameObject.Find("Fader").GetComponent<FadeInOut>().fadeOut();
         yield return new WaitForSeconds(5);
         Application.LoadLevel("StartMenu");
     }

@@ -53,7 +53,7 @@ public class PlayerShoot : MonoBehaviour {
 	
 	public	void	Awake ()
 	{
-		fireButton = (EasyButton)GameObject.FindWithTag("FireButton").GetComponent(typeof(EasyButton));
+		fireButton = GameObject.FindWithTag("FireButton").GetComponent<EasyButton>();
 		turret.SetActiveRecursively(false);
 		turret1.SetActiveRecursively(false);
 		turret2.SetActiveRecursively(false);
@@ -134,7 +134,7 @@ public class PlayerShoot : MonoBehaviour {
 		}
 		if(turretType == 4)
 		{
-			((LivesKeeper)GameObject.FindWithTag ("GameControllerC").GetComponent (typeof (LivesKeeper))).turret.color = Color.red;
+			GameObject.FindWithTag ("GameControllerC").GetComponent<LivesKeeper> ().turret.color = Color.red;
 		}
 		
 		if (onScreenMissiles < 0)

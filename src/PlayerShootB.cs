@@ -55,7 +55,7 @@ public class PlayerShootB : MonoBehaviour {
 	public	void	Awake ()
 	{
 		// Looks the button up by object name, not by tag as PlayerShoot does.
-		fireButton = (EasyButton)GameObject.Find("FireButton").GetComponent(typeof(EasyButton));
+		fireButton = GameObject.Find("FireButton").GetComponent<EasyButton>();
 		turret.SetActiveRecursively(false);
 	}
 	
@@ -108,25 +108,25 @@ public class PlayerShootB : MonoBehaviour {
 		}
 		if(turretType == 1)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).turret.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().turret.color = Color.red;
 		}
 		// These values mark each upgrade as maxed on the HUD. Plasma is kept in the range 1 to 6
 		// by PlasmaFire.
 		if (plasmaType == 6)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).plasma.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().plasma.color = Color.red;
 		}
 		if (missileType == 2)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).missile.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().missile.color = Color.red;
 		}
 		if (magmaType == 3)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).magma.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().magma.color = Color.red;
 		}
 		if (laserType == 1)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).laser.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().laser.color = Color.red;
 		}
 		
 		// MissileFire only starts when the count is exactly 0, so a negative count would block

@@ -58,7 +58,7 @@ public class PlayerShootF : MonoBehaviour {
 	
 	public	void	Awake ()
 	{
-		fireButton1 = (EasyButton)GameObject.Find("FireButton").GetComponent(typeof(EasyButton));
+		fireButton1 = GameObject.Find("FireButton").GetComponent<EasyButton>();
 		turret.SetActiveRecursively(false);
 	}
 	
@@ -118,7 +118,7 @@ public class PlayerShootF : MonoBehaviour {
 		
 		if(turretType == 1)
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).turret.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().turret.color = Color.red;
 		}
 		
 		if (onScreenMissiles < 0)

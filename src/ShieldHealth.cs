@@ -29,12 +29,12 @@ public class ShieldHealth : MonoBehaviour {
 		}
 		if (shield > 19)
 			{
-				((LivesKeeper)GameObject.FindWithTag ("GameControllerC").GetComponent (typeof (LivesKeeper))).shield.color = Color.red;
+				GameObject.FindWithTag ("GameControllerC").GetComponent<LivesKeeper> ().shield.color = Color.red;
 			}
 			
 		if (shield < 20)
 			{
-				((LivesKeeper)GameObject.FindWithTag ("GameControllerC").GetComponent (typeof (LivesKeeper))).shield.color = Color.white;
+				GameObject.FindWithTag ("GameControllerC").GetComponent<LivesKeeper> ().shield.color = Color.white;
 			}
 			
 		// The warning sound plays on every hit below 5, including negative counts.

@@ -29,12 +29,12 @@ public class ShieldHealthB : MonoBehaviour {
 		}
 		if (shield > 29)
 			{
-				((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).shield.color = Color.red;
+				GameObject.FindWithTag ("GameControllerB").GetComponent<LivesKeeperB> ().shield.color = Color.red;
 			}
 			
 		if (shield < 30)
 			{
-				((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).shield.color = Color.white;
+				GameObject.FindWithTag ("GameControllerB").GetComponent<LivesKeeperB> ().shield.color = Color.white;
 			}
 			
 		// Warns on every hit below 5.

@@ -29,12 +29,12 @@ public class ShieldHealthF : MonoBehaviour {
 		}
 		if (shield > 9)
 			{
-				((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).shield.color = Color.red;
+				GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().shield.color = Color.red;
 			}
 			
 		if (shield < 10)
 			{
-				((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).shield.color = Color.white;
+				GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().shield.color = Color.white;
 			}
 			
 		// Warns on every hit below 5.

@@ -13,7 +13,7 @@ public class ShipControls : MonoBehaviour {
 	public EasyJoystick shipJoystick;
 	
 	public void Awake (){
-		shipJoystick = (EasyJoystick)GameObject.Find("ShipJoystick").GetComponent(typeof(EasyJoystick));
+		shipJoystick = GameObject.Find("ShipJoystick").GetComponent<EasyJoystick>();
 	}
 	
 	public void Start (){
@@ -42,17 +42,17 @@ public class ShipControls : MonoBehaviour {
 		// Each colouring runs only where its controller is in the level.
 		if (HSpeed == 6 && VSpeed == 6 && GameObject.FindWithTag ("GameControllerF"))
 		{
-			((LivesKeeperF)GameObject.FindWithTag ("GameControllerF").GetComponent (typeof (LivesKeeperF))).speed.color = Color.red;
+			GameObject.FindWithTag ("GameControllerF").GetComponent<LivesKeeperF> ().speed.color = Color.red;
 		}
 		
 		if (HSpeed == 4 && VSpeed == 4 && GameObject.FindWithTag ("GameControllerC"))
 		{
-			((LivesKeeper)GameObject.FindWithTag ("GameControllerC").GetComponent (typeof (LivesKeeper))).speed.color = Color.red;
+			GameObject.FindWithTag ("GameControllerC").GetComponent<LivesKeeper> ().speed.color = Color.red;
 		}
 		
 		if (HSpeed == 2 && VSpeed == 2 && GameObject.FindWithTag ("GameControllerB"))
 		{
-			((LivesKeeperB)GameObject.FindWithTag ("GameControllerB").GetComponent (typeof (LivesKeeperB))).speed.color = Color.red;
+			GameObject.FindWithTag ("GameControllerB").GetComponent<LivesKeeperB> ().speed.color = Color.red;
 		}
 	}
 }

@@ -23,7 +23,7 @@ using UnityEngine;
 	public Quaternion qTo;
 	
 	public void Awake() {
-		shipJoystick = (EasyJoystick)GameObject.Find("ShipJoystick").GetComponent(typeof(EasyJoystick));
+		shipJoystick = GameObject.Find("ShipJoystick").GetComponent<EasyJoystick>();
 	}
 	
 	public void Update ()

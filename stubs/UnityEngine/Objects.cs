@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Transform,
 // Behaviour, MonoBehaviour). Part of the plain engine stand-in: see README.md.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -90,7 +89,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			EngineLoop.SendMessage(this, methodName, value, options);
@@ -117,7 +115,6 @@ namespace UnityEngine
 		public Renderer renderer => GetComponent<Renderer>();
 
 		public T GetComponent<T>() where T : class => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			go.SendMessage(methodName, value, options);
