@@ -13,10 +13,9 @@ public class CameraControls : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        transform.Translate(0, ((float)(shipJoystick.JoystickAxis.y * Time.deltaTime * VSpeed)), 0);
-        float num = Mathf.Clamp(transform.position.y, 0, 2);
+        transform.Translate(0, shipJoystick.JoystickAxis.y * Time.deltaTime * VSpeed, 0);
         Vector3 position = transform.position;
-        position.y = num;
+        position.y = Mathf.Clamp(position.y, 0, 2);
         transform.position = position;
     }
     

@@ -14,7 +14,6 @@ public class CapitalTurretRotate : MonoBehaviour
 
     void Update()
     {
-        bool NEED = true;
         // This is a default hit, so the debug line goes toward the world origin, not toward the
         // raycast result.
         RaycastHit NeetToSee = default(RaycastHit);
@@ -38,7 +37,7 @@ public class CapitalTurretRotate : MonoBehaviour
         if (Physics.Raycast(transform.position, transform.forward, out NeetToSee))
             if (NeetToSee.transform.tag == "Player" || NeetToSee.transform.tag == "PlayerF" || NeetToSee.transform.tag == "PlayerB")
                 inView = true;
-        if (Time.time >= nextFireTime && inView == NEED)
+        if (Time.time >= nextFireTime && inView)
             Shoot();
     }
 

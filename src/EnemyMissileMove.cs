@@ -25,10 +25,9 @@ public class EnemyMissileMove : MonoBehaviour {
     }
     //what it does on impact
     void OnCollisionEnter(Collision col){
-    	bool NEEDED = true;
 		// A hit counts if any player variant can currently be damaged, not only the one that was
 		// struck.
-		if (HealthF.canDamage == NEEDED || HealthB.canDamage == NEEDED || HealthC.canDamage == NEEDED)
+		if (HealthF.canDamage || HealthB.canDamage || HealthC.canDamage)
 		{
 			if (col.gameObject.tag == "Player"){
        		Instantiate(MissileExplosion, transform.position, transform.rotation);

@@ -92,11 +92,10 @@ public class LivesKeeper : MonoBehaviour
     }
 	
 	 public void RespawnCheck() {
-	var respawnTrue = true;
-	if (respawn == respawnTrue)
+	if (respawn)
 		StartCoroutine(Respawn());
 		
-	if (gameOver1 == respawnTrue)
+	if (gameOver1)
 		StartCoroutine(GameOver());
 	}
 	
@@ -220,8 +219,7 @@ public class LivesKeeper : MonoBehaviour
 		
 		// PingPong over a length of 1 makes the selected entry's alpha sweep 0→1→0 every 2
 		// seconds.
-		var PowerUps = 1;
-		float a = Mathf.PingPong(Time.time, PowerUps);
+		float a = Mathf.PingPong(Time.time, 1);
 		// Keeps the menu cursor inside the 11 handled states; 0 means no entry is offered.
 		powerUp = Mathf.Clamp(powerUp, 0, 10);
 		

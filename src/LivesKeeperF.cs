@@ -126,10 +126,9 @@ public class LivesKeeperF : MonoBehaviour
     /// </summary>
     public virtual void RespawnCheck()
     {
-        bool flag = true;
-        if (respawn == flag)
+        if (respawn)
             StartCoroutine_Auto(Respawn());
-        if (gameOver1 == flag)
+        if (gameOver1)
             StartCoroutine_Auto(GameOver());
     }
     
@@ -201,11 +200,10 @@ public class LivesKeeperF : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        Vector3 input_acceleration = Input.acceleration;
-        acceleration = input_acceleration;
+        acceleration = Input.acceleration;
         // Low-pass average of the accelerometer; deltaAcceleration is the fast part, so a sharp
         // shake makes its squared length reach the squared threshold.
-        lowPassValue = Vector3.Lerp(lowPassValue, input_acceleration, lowPassFilterFactor);
+        lowPassValue = Vector3.Lerp(lowPassValue, acceleration, lowPassFilterFactor);
         deltaAcceleration = acceleration - lowPassValue;
         livesCounter.text = LivesKeeperF.lives.ToString();
         scoreCounter.text = LivesKeeperF.score.ToString();
@@ -216,10 +214,9 @@ public class LivesKeeperF : MonoBehaviour
             shield.color = Color.red;
         if (hullStrength.sliderValue == 1)
             hull.color = Color.red;
-        int num = 1;
         // PingPong over a 1 s span gives an alpha that sweeps 0→1→0, blinking the label of the
         // current stage.
-        float num2 = Mathf.PingPong(Time.time, ((float)num));
+        float num2 = Mathf.PingPong(Time.time, 1);
         // The bar is clamped to the 0–10 stages handled below.
         LivesKeeperF.powerUp = Mathf.Clamp(LivesKeeperF.powerUp, 0, 10);
         if (LivesKeeperF.powerUp == 1)

@@ -16,7 +16,6 @@ public class ProjectileMove : MonoBehaviour
 	
 	void Update()
 	{
-		bool shieldtrue = true;
 		RaycastHit hit;
 		// Translate defaults to local space, so the bolt travels along its own up axis whatever
 		// its rotation.
@@ -34,7 +33,7 @@ public class ProjectileMove : MonoBehaviour
 		
 		// The same hit test repeats for each player's canDamage flag, so one contact can apply
 		// damage up to three times in a frame when several flags are true.
-		if(HealthF.canDamage == shieldtrue && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
+		if(HealthF.canDamage && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
 		{
 			if(hit.collider.tag == "Shield")
 			{
@@ -76,7 +75,7 @@ public class ProjectileMove : MonoBehaviour
 				Destroy(gameObject);
 			}
 		}
-		if(HealthC.canDamage == shieldtrue && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
+		if(HealthC.canDamage && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
 		{
 			if(hit.collider.tag == "Shield")
 			{
@@ -110,7 +109,7 @@ public class ProjectileMove : MonoBehaviour
 			}
 		}
 		
-		if(HealthB.canDamage == shieldtrue && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
+		if(HealthB.canDamage && Physics.Raycast(transform.position, transform.forward, out hit, 0.5f))
 		{
 			if(hit.collider.tag == "Shield")
 			{

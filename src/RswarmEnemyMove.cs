@@ -12,7 +12,7 @@ public class RswarmEnemyMove : MonoBehaviour
 	void Update() 
 	{
 		// The Z step uses swarmVelocity.y, which Start sets to zero.
-		transform.Translate(swarmVelocity.x*Time.deltaTime,(0), swarmVelocity.y*Time.deltaTime, Space.World);
+		transform.Translate(swarmVelocity.x*Time.deltaTime, 0, swarmVelocity.y*Time.deltaTime, Space.World);
 		// Only rightward exit is checked, since the speed is never negative.
 		if(transform.position.x > 10)
 			Destroy (gameObject);

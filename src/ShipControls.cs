@@ -24,8 +24,6 @@ public class ShipControls : MonoBehaviour {
 	
 	public void Update (){
 		
-		Vector3 speed = Vector3.zero;
-		
 		float moveH = shipJoystick.JoystickAxis.x;
         float moveV = shipJoystick.JoystickAxis.y;
 		
