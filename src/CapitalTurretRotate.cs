@@ -16,26 +16,26 @@ public class CapitalTurretRotate : MonoBehaviour
     {
         // This is a default hit, so the debug line goes toward the world origin, not toward the
         // raycast result.
-        RaycastHit NeetToSee = default(RaycastHit);
-        Debug.DrawLine(transform.position, NeetToSee.point);
+        RaycastHit hit = default(RaycastHit);
+        Debug.DrawLine(transform.position, hit.point);
         if (target = GameObject.FindWithTag("Player"))
         target = GameObject.FindWithTag("Player");
         else target = GameObject.FindWithTag ("PlayerF");
         if (!target)
         target = GameObject.FindWithTag("PlayerB");
 
-        Transform target1 = target.transform;
+        Transform targetTransform = target.transform;
         // Passing Vector3.forward as up and zeroing x and y makes the cannon turn only around z,
         // facing the target.
-        Quaternion rotation = Quaternion.LookRotation(cannon.position - target1.position, Vector3.forward);
+        Quaternion rotation = Quaternion.LookRotation(cannon.position - targetTransform.position, Vector3.forward);
         rotation.y = 0;
         rotation.x = 0;
         cannon.rotation = rotation;
 
         // inView holds only while the ray meets the player this frame.
         inView = false;
-        if (Physics.Raycast(transform.position, transform.forward, out NeetToSee))
-            if (NeetToSee.transform.tag == "Player" || NeetToSee.transform.tag == "PlayerF" || NeetToSee.transform.tag == "PlayerB")
+        if (Physics.Raycast(transform.position, transform.forward, out hit))
+            if (hit.transform.tag == "Player" || hit.transform.tag == "PlayerF" || hit.transform.tag == "PlayerB")
                 inView = true;
         if (Time.time >= nextFireTime && inView)
             Shoot();

@@ -16,10 +16,10 @@ public class EnemyMissileTrack : MonoBehaviour {
 
 	public virtual void Fire(){
 	target = GameObject.FindWithTag("Player") ?? GameObject.FindWithTag("PlayerF") ?? GameObject.FindWithTag("PlayerB");
-	Transform target1 = target.transform;
+	Transform targetTransform = target.transform;
         // The look direction points from the target to the missile, and x and y are zeroed to keep
         // rotation around z only.
-        Quaternion rotation = Quaternion.LookRotation(transform.position - target1.position, Vector3.forward);
+        Quaternion rotation = Quaternion.LookRotation(transform.position - targetTransform.position, Vector3.forward);
 		rotation.x = 0;
 		rotation.y = 0;
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);

@@ -216,13 +216,13 @@ public class LivesKeeperF : MonoBehaviour
             hull.color = Color.red;
         // PingPong over a 1 s span gives an alpha that sweeps 0→1→0, blinking the label of the
         // current stage.
-        float num2 = Mathf.PingPong(Time.time, 1);
+        float alpha = Mathf.PingPong(Time.time, 1);
         // The bar is clamped to the 0–10 stages handled below.
         LivesKeeperF.powerUp = Mathf.Clamp(LivesKeeperF.powerUp, 0, 10);
         if (LivesKeeperF.powerUp == 1)
         {
             Color color = speed.color;
-            color.a = num2;
+            color.a = alpha;
             speed.color = color;
             // Key "b" or a shake claims the current stage; claiming resets the bar to 0.
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
@@ -250,7 +250,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 speed.color = Color.white;
             Color color = guns.color;
-            color.a = num2;
+            color.a = alpha;
             guns.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -284,7 +284,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 guns.color = Color.white;
             Color color = shield.color;
-            color.a = num2;
+            color.a = alpha;
             shield.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -307,7 +307,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 shield.color = Color.white;
             Color color = turret.color;
-            color.a = num2;
+            color.a = alpha;
             turret.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -329,7 +329,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 turret.color = Color.white;
             Color color = missile.color;
-            color.a = num2;
+            color.a = alpha;
             missile.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -351,7 +351,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 missile.color = Color.white;
             Color color = plasma.color;
-            color.a = num2;
+            color.a = alpha;
             plasma.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -387,7 +387,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 plasma.color = Color.white;
             Color color = magma.color;
-            color.a = num2;
+            color.a = alpha;
             magma.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -420,7 +420,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 magma.color = Color.white;
             Color color = hull.color;
-            color.a = num2;
+            color.a = alpha;
             hull.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -443,7 +443,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 hull.color = Color.white;
             Color color = laser.color;
-            color.a = num2;
+            color.a = alpha;
             laser.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {
@@ -477,7 +477,7 @@ public class LivesKeeperF : MonoBehaviour
             else
                 laser.color = Color.white;
             Color color = stealth.color;
-            color.a = num2;
+            color.a = alpha;
             stealth.color = color;
             if (Input.GetKey("b") || deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
             {

@@ -29,11 +29,11 @@ using UnityEngine;
 		    
 		}
 		
-		void OnTriggerStay(Collider s)
+		void OnTriggerStay(Collider other)
 		{
-			if (s.gameObject.tag == "Player" || 
-			    s.gameObject.tag == "PlayerF" ||
-			    s.gameObject.tag == "PlayerB")
+			if (other.gameObject.tag == "Player" || 
+			    other.gameObject.tag == "PlayerF" ||
+			    other.gameObject.tag == "PlayerB")
 			{
 				Follow();
 				inView = true;

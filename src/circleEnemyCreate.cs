@@ -41,11 +41,11 @@ public class circleEnemyCreate : MonoBehaviour
 	
 	public void PlaceShip(GameObject obj, float i, float amountOfShips)
 	{
-		float radious = 1.0f;
+		float radius = 1.0f;
 		// Radius cancels: 4 ships land at 0, 90, 180 and 270 degrees.
-		float angle = radious * i / (radious * amountOfShips) * Mathf.PI * 2;
-		float x = radious * Mathf.Cos(angle);
-		float y = radious * Mathf.Sin(angle);
+		float angle = radius * i / (radius * amountOfShips) * Mathf.PI * 2;
+		float x = radius * Mathf.Cos(angle);
+		float y = radius * Mathf.Sin(angle);
 		
 		obj.transform.localPosition = new Vector3(x, y, 0) * 2;
 		
